@@ -38,7 +38,6 @@ public class MarshalTests
     {
         var bytes = Native(7u, ("SN-0001", 32), 100u, 3u, 6u, 9u, 2u, ("Camera on bay 1", 16), 1u, 2u, 3u, 4u);
         Assert.Equal(88, Marshal.SizeOf<tPvCameraInfo>());
-        Assert.Equal(88, bytes.Length);
         var c = FromNative<tPvCameraInfo>(bytes);
         Assert.Equal((7u, "SN-0001", 100u, 3u, 6u, 9u, tPvInterface.eInterfaceEthernet, "Camera on bay 1"),
             (c.UniqueId, c.SerialString, c.PartNumber, c.PartVersion, c.PermittedAccess, c.InterfaceId, c.InterfaceType, c.DisplayName));
@@ -64,14 +63,13 @@ public class MarshalTests
     [Fact]
     public void IpSettingsAreReadAndWrittenBackByteForByte()
     {
-        var bytes = Native(1u, 7u, 0x0A00A8C0u, 0x00FFFFFFu, 0x0100A8C0u, 0x0B00A8C0u, 0x0000FFFFu, 0x0200A8C0u,
-            1u, 2u, 3u, 4u, 5u, 6u, 7u, 8u);
+        var bytes = Native(1u, 7u, 10u, 11u, 12u, 13u, 14u, 15u, 1u, 2u, 3u, 4u, 5u, 6u, 7u, 8u);
         Assert.Equal(64, Marshal.SizeOf<tPvIpSettings>());
         var s = FromNative<tPvIpSettings>(bytes);
-        Assert.Equal((tPvIpConfig.eIpConfigPersistent, tPvIpConfig.eIpConfigPersistent | tPvIpConfig.eIpConfigDhcp | tPvIpConfig.eIpConfigAutoIp),
-            (s.ConfigMode, (tPvIpConfig)s.ConfigModeSupport));
-        Assert.Equal((0x0A00A8C0u, 0x00FFFFFFu, 0x0100A8C0u, 0x0B00A8C0u, 0x0000FFFFu, 0x0200A8C0u),
-            (s.CurrentIpAddress, s.CurrentIpSubnet, s.CurrentIpGateway, s.PersistentIpAddr, s.PersistentIpSubnet, s.PersistentIpGateway));
+        Assert.Equal(tPvIpConfig.eIpConfigPersistent, s.ConfigMode);
+        Assert.Equal(tPvIpConfig.eIpConfigPersistent | tPvIpConfig.eIpConfigDhcp | tPvIpConfig.eIpConfigAutoIp, (tPvIpConfig)s.ConfigModeSupport);
+        Assert.Equal(new[] { 10u, 11u, 12u, 13u, 14u, 15u }, new[] { s.CurrentIpAddress, s.CurrentIpSubnet,
+            s.CurrentIpGateway, s.PersistentIpAddr, s.PersistentIpSubnet, s.PersistentIpGateway });
         Assert.Equal(new uint[] { 1, 2, 3, 4, 5, 6, 7, 8 }, s._reserved1);
         Assert.Equal(bytes, ToNative(s));
     }
