@@ -29,7 +29,7 @@ public class MarshalTests
         var bytes = new List<byte>();
         foreach (var f in fields)
             if (f is uint u) bytes.AddRange(BitConverter.GetBytes(u));
-            else { var (text, n) = ((string, int))f; var buffer = new byte[n]; Encoding.ASCII.GetBytes(text).CopyTo(buffer, 0); bytes.AddRange(buffer); }
+            else { var (text, n) = ((string, int))f; bytes.AddRange(Encoding.ASCII.GetBytes(text.PadRight(n, '\0'))); }
         return bytes.ToArray();
     }
 
